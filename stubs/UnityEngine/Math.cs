@@ -26,11 +26,15 @@ public struct Quaternion
     public static Vector3 operator *(Quaternion q, Vector3 v)
     {
         Vector3 a = q.angles * (MathF.PI / 180);
-        (v.x, v.y) = (v.x * MathF.Cos(a.z) - v.y * MathF.Sin(a.z), v.x * MathF.Sin(a.z) + v.y * MathF.Cos(a.z));
-        (v.y, v.z) = (v.y * MathF.Cos(a.x) - v.z * MathF.Sin(a.x), v.y * MathF.Sin(a.x) + v.z * MathF.Cos(a.x));
-        (v.z, v.x) = (v.z * MathF.Cos(a.y) - v.x * MathF.Sin(a.y), v.z * MathF.Sin(a.y) + v.x * MathF.Cos(a.y));
+        (v.x, v.y) = Turn(v.x, v.y, a.z);
+        (v.y, v.z) = Turn(v.y, v.z, a.x);
+        (v.z, v.x) = Turn(v.z, v.x, a.y);
         return v;
     }
+
+    // Turns the point (p, q) of a plane by angle radians, from the p axis toward the q axis.
+    static (float, float) Turn(float p, float q, float angle) =>
+        (p * MathF.Cos(angle) - q * MathF.Sin(angle), p * MathF.Sin(angle) + q * MathF.Cos(angle));
 }
 
 public static class Mathf
