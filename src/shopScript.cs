@@ -8,9 +8,9 @@ public class shopScript : MonoBehaviour
     public Text coinText;
 
 
-    private void Start()
+    private void OnEnable()
     {
-        // Shown once at start; later changes are written by canBuy.
+        // Shown each time the shop opens; purchases while it is open are written by canBuy.
         coinText.text = "Coins: " + Mathf.RoundToInt(droneMove.coins);
     }
 

@@ -76,6 +76,9 @@ public class GameTests
         Assert.False(scene.buttons.shop.activeSelf);
         Assert.Equal(home, scene.drone.transform.position);
         Assert.Equal(1, Time.timeScale);
+        scene.Hold(1, 1500);
+        scene.buttons.openShop();
+        Assert.Equal("Coins: 29", scene.shop.coinText.text);
     }
 
     [Fact]

@@ -39,7 +39,13 @@ public class GameObject
 {
     public readonly Transform transform = new();
     public bool activeSelf { get; private set; } = true;
-    public void SetActive(bool value) => activeSelf = value;
+    // Turning an inactive object active calls OnEnable on its behaviours.
+    public void SetActive(bool value)
+    {
+        bool enabling = value && !activeSelf;
+        activeSelf = value;
+        if (enabling) foreach (var behaviour in Engine.behaviours.Where(b => b.gameObject == this)) behaviour.Call("OnEnable");
+    }
 
     public T AddComponent<T>() where T : Component, new()
     {
